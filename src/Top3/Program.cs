@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+
+namespace ConsoleApplication1
+{
+    class Program
+    {
+
+        static Queue<string> q = new Queue<string>();
+        class recdic : Dictionary<string, recdic>
+        {
+        }
+        static void Main(string[] args)
+        {
+
+            foreach (var item in Directory.GetDirectories(@"D:\Discs\apps\zip\Top"))
+            {
+
+                q.Enqueue(item);
+              
+            }
+
+            while (q.Count > 0)
+            {
+
+
+                analyze();
+
+            }
+            
+
+        }
+
+        private static void analyze()
+        {
+            string str_path = q.Dequeue() ;
+            string str = str_path.Replace("/", @"\");
+
+            Console.WriteLine(str_path.Split(new string[] { @"\Top\" }, StringSplitOptions.None )[1]);
+            Console.WriteLine("================================");
+
+            if (Directory.GetFiles(str_path, "page_*.txt").Length == 0 && File.Exists(str + @"//TopSites.txt"))
+            {
+                var wc = new System.Net.WebClient();
+                try
+                {
+                    var websites = File.ReadAllLines(str + @"//TopSites.txt");
+
+                    for (int i = 0; i < websites.Length && i < 20; ++i)
+                    {
+
+
+                        string websiteData = "";
+                        try
+                        {
+                            string url = websites[i];
+
+                            if (url.Split('.').Length == 2)
+                                url = ("www." + url);
+
+                            if (!url.Contains("http"))
+                                url = "http://" + url;
+
+                            websiteData = wc.DownloadString(url);
+
+                        }
+                        catch(Exception)
+                        {
+                            try
+                            {
+                                string url = websites[i];
+
+                                if (!url.Contains("http"))
+                                    url = "http://" + url;
+
+                                websiteData = wc.DownloadString(url);
+
+                            }
+                            catch (Exception ex)
+                            {
+
+
+                                Console.WriteLine(websites[i] + ": " + ex.Message);
+
+                            }
+                        }
+                        String websiteName = websites[i].Replace(@"\", "_").Replace(@"/", "_").Replace(":", "_").Replace("*", "_");
+                        File.WriteAllText(str + @"\page_" + websiteName + ".txt", websiteData);
+                    }
+                }
+                catch(Exception)
+                {
+
+                }
+            }
+
+            var subDirectories = Directory.GetDirectories(str);
+            for (int i = 1; i < subDirectories.Length; ++i)
+            {
+
+                q.Enqueue(subDirectories[i]);
+            }
+
+
+
+        }
+
+    }
+}
