@@ -15,7 +15,7 @@ namespace ConsoleApplication1
         static void Main(string[] args)
         {
 
-            foreach (var item in Directory.GetDirectories(@"D:\Discs\apps\zip\Top"))
+            foreach (var item in Directory.GetDirectories(Path.GetFullPath(args.Length > 0 ? args[0] : @"D:\Discs\apps\zip\Top")))
             {
 
                 q.Enqueue(item);
@@ -36,9 +36,9 @@ namespace ConsoleApplication1
         private static void analyze()
         {
             string str_path = q.Dequeue() ;
-            string str = str_path.Replace("/", @"\");
+            string str = str_path.Replace('/', Path.DirectorySeparatorChar);
 
-            Console.WriteLine(str_path.Split(new string[] { @"\Top\" }, StringSplitOptions.None )[1]);
+            Console.WriteLine(str_path.Split(new string[] { Path.DirectorySeparatorChar + "Top" + Path.DirectorySeparatorChar }, StringSplitOptions.None )[1]);
             Console.WriteLine("================================");
 
             if (Directory.GetFiles(str_path, "page_*.txt").Length == 0 && File.Exists(str + @"//TopSites.txt"))
@@ -87,7 +87,7 @@ namespace ConsoleApplication1
                             }
                         }
                         String websiteName = websites[i].Replace(@"\", "_").Replace(@"/", "_").Replace(":", "_").Replace("*", "_");
-                        File.WriteAllText(str + @"\page_" + websiteName + ".txt", websiteData);
+                        File.WriteAllText(Path.Combine(str, "page_" + websiteName + ".txt"), websiteData);
                     }
                 }
                 catch(Exception)
@@ -97,7 +97,7 @@ namespace ConsoleApplication1
             }
 
             var subDirectories = Directory.GetDirectories(str);
-            for (int i = 1; i < subDirectories.Length; ++i)
+            for (int i = 0; i < subDirectories.Length; ++i)
             {
 
                 q.Enqueue(subDirectories[i]);
