@@ -36,17 +36,17 @@ namespace ConsoleApplication1
         private static void analyze()
         {
             string str_path = q.Dequeue() ;
-            string str = str_path.Replace('/', Path.DirectorySeparatorChar);
+            string categoryPath = str_path.Replace('/', Path.DirectorySeparatorChar);
 
             Console.WriteLine(str_path.Split(new string[] { Path.DirectorySeparatorChar + "Top" + Path.DirectorySeparatorChar }, StringSplitOptions.None )[1]);
             Console.WriteLine("================================");
 
-            if (Directory.GetFiles(str_path, "page_*.txt").Length == 0 && File.Exists(str + @"//TopSites.txt"))
+            if (Directory.GetFiles(str_path, "page_*.txt").Length == 0 && File.Exists(categoryPath + @"//TopSites.txt"))
             {
                 var wc = new System.Net.WebClient();
                 try
                 {
-                    var websites = File.ReadAllLines(str + @"//TopSites.txt");
+                    var websites = File.ReadAllLines(categoryPath + @"//TopSites.txt");
 
                     for (int i = 0; i < websites.Length && i < 20; ++i)
                     {
@@ -87,7 +87,7 @@ namespace ConsoleApplication1
                             }
                         }
                         String websiteName = websites[i].Replace(@"\", "_").Replace(@"/", "_").Replace(":", "_").Replace("*", "_");
-                        File.WriteAllText(Path.Combine(str, "page_" + websiteName + ".txt"), websiteData);
+                        File.WriteAllText(Path.Combine(categoryPath, "page_" + websiteName + ".txt"), websiteData);
                     }
                 }
                 catch(Exception)
@@ -96,7 +96,7 @@ namespace ConsoleApplication1
                 }
             }
 
-            var subDirectories = Directory.GetDirectories(str);
+            var subDirectories = Directory.GetDirectories(categoryPath);
             for (int i = 0; i < subDirectories.Length; ++i)
             {
 
